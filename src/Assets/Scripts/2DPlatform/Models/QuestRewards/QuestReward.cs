@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class QuestReward : MonoBehaviour
+{
+    public abstract string GetReward();
+}

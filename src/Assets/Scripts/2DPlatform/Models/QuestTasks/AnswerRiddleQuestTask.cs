@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class AnswerRiddleQuestTask: QuestTask
+{
+    public DynamicDialogueSystem Phrase;
+    public string RequiredAnswer;
+    public override string GetTask() => "Find riddle answer: "+this.Phrase.GetPhrase();
+    public override void UpdateStatus(string action, string pass)
+    {
+        if(this.Status == QuestStatus.Started && this.RequiredAnswer == pass)
+        {
+            this.Status = QuestStatus.Completed;
+        }
+    }
+}
