@@ -26,14 +26,9 @@ namespace UnityEngine
 
         public static void Destroy(Object o) => Engine.pending.Add(o);
 
+        // The scripts destroy GameObjects: the object goes with its children.
         public static void DestroyImmediate(Object o)
         {
-            if (o is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                return;
-            }
             var g = (GameObject)o;
             foreach (var part in Engine.Walk(g, false).ToList())
                 part.destroyed = true;
@@ -129,7 +124,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
 
-        internal override bool Dead => destroyed || gameObject.destroyed;
+        internal override bool Dead => gameObject.destroyed;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => Engine.Walk(gameObject, false).SelectMany(g => g.components).OfType<T>().ToArray();
