@@ -1,4 +1,6 @@
 // One short test a job, played on the world that the start builds, through frames of keys and what the screen shows.
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,8 +9,12 @@ using Xunit;
 
 public class JobTests
 {
+    // What the scripts throw, as the console shows it.
+    readonly StringWriter errors = new StringWriter();
+
     public JobTests()
     {
+        Console.SetError(errors);
         World.Build();
         World.Play("");
     }
@@ -41,6 +47,14 @@ public class JobTests
         var away = Play("a", 2);
         Assert.DoesNotContain("Elder", away);
         Assert.DoesNotContain("conversation-box", away);
+
+        var completed = 0;
+        Find<DialogueManager>().GetDialogueById("elder").OnConversationCompleted.AddListener(_ => completed++);
+        Play("d", 2);
+        Play("e");
+        Play("a");
+        Find<ConversationManager>()._conversationEnded.Invoke(new ConversationEnded());
+        Assert.Equal(1, completed);
     }
 
     [Fact]
@@ -57,6 +71,11 @@ public class JobTests
         Assert.Contains(said, s => s.Contains("The river is wide"));
         Assert.Contains(said, s => s.Contains("A guard keeps the road"));
         Assert.DoesNotContain(said, s => s.Contains("never says this"));
+
+        foreach (var phrase in Find<RandomDialogueSystem>().AvailablePhrases)
+            phrase.ActivePhrases = false;
+        Assert.DoesNotContain("The river is wide", Play("e"));
+        Assert.Empty(errors.ToString());
     }
 
     [Fact]
@@ -91,6 +110,10 @@ public class JobTests
     [Fact]
     public void Quest_log_lists_started_quests_with_tasks_and_rewards()
     {
+        Play("q");
+        Play("s");
+        Assert.DoesNotContain("Elder's Trial", Play("q"));
+        Assert.Empty(errors.ToString());
         Play("d", 2);
         Play("e");
         Play("d", 3);

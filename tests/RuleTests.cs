@@ -47,6 +47,24 @@ public class RuleTests
     }
 
     [Fact]
+    public void Phases_run_in_their_order_whatever_their_numbers_and_the_order_they_are_listed_in()
+    {
+        var trial = quests.GetQuest("trial");
+        var (collect, visit, riddle) = (trial.Tasks[0], trial.Tasks[1], trial.Tasks[2]);
+        (collect.Phase, visit.Phase, riddle.Phase) = (0, 2, 5);
+        trial.Tasks.Reverse();
+        quests.TryStartQuest("trial");
+
+        inventory.TryAddItem("herb", 2);
+        Act("riddle", "echo");
+        Assert.Equal((QuestStatus.Started, QuestStatus.NotVisible), (visit.Status, riddle.Status));
+        Act("talk", "hermit");
+        Assert.Equal((QuestStatus.Started, QuestStatus.Started), (trial.Status, riddle.Status));
+        Act("riddle", "echo");
+        Assert.Equal((QuestStatus.Completed, 6), (trial.Status, trial.ActivePhase));
+    }
+
+    [Fact]
     public void Inventory_counts_stop_at_max_and_never_go_below_what_is_held()
     {
         var herb = inventory.AllItems.Single(i => i.Code == "herb");

@@ -76,6 +76,7 @@
           if (ActiveDialogue != null)
           {
             ActiveDialogue.OnConversationCompleted.Invoke(new ExecuteGameAction());
+            ActiveDialogue = null;
           }
 
           if (ActiveDynamicDialogue != null)

@@ -22,6 +22,8 @@
 
       protected override void OnItemRefresh()
       {
+          if (SelectedItem == null)
+              return;
           MaxItems.text = string.Format("{0} / {1}", SelectedItem.Count,SelectedItem.MaxCount);
           ItemName.text = SelectedItem.Name;
           Description.text = SelectedItem.Description;

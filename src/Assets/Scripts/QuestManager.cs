@@ -57,6 +57,8 @@
       }
 
       protected override void OnItemRefresh() {
+          if (SelectedItem == null)
+              return;
           Name.text = SelectedItem.QuestName;
           Description.text = SelectedItem.Description;
           
@@ -90,11 +92,11 @@
                   continue;
               var allTasksByPhase = quest.Tasks.GroupBy(x => x.Phase);
               int maxPhase = allTasksByPhase.Max(x => x.Key);
-              var phases = allTasksByPhase.ToList();
+              var phases = allTasksByPhase.OrderBy(x => x.Key).ToList();
               var finishNextTask = false;
               var finishedAnyTask = false;
               int newPhaseStarted = 0;
-              for (int i = 0; i < maxPhase; i++) {
+              for (int i = 0; i < phases.Count; i++) {
                   var phase = phases[i];
                   var phaseIsCompleted = true;
 

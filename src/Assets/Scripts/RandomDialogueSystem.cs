@@ -9,6 +9,6 @@
           var activePhrases = AvailablePhrases.Where(x => x.ActivePhrases).ToList();
           int count = activePhrases.Count;
           int index = Random.Range(0, count);
-          return activePhrases[index];
+          return count == 0 ? null : activePhrases[index];
       }
   }

@@ -40,7 +40,7 @@ public abstract class ListSelector<TType,TWrapper>:MonoBehaviour where TType:Lis
                 IsActive = false;
             }
 
-            if (Input.GetKeyDown(KeyCode.W))
+            if (Input.GetKeyDown(KeyCode.W) && Items.Count > 0)
             {
                 Items[Index].IsActive = false;
                 Index = (Index - 1 + Items.Count) % Items.Count;
@@ -48,7 +48,7 @@ public abstract class ListSelector<TType,TWrapper>:MonoBehaviour where TType:Lis
                 SelectedItem = Items[Index].WrappedItem;
                 OnItemRefresh();
             }
-            else if (Input.GetKeyDown(KeyCode.S))
+            else if (Input.GetKeyDown(KeyCode.S) && Items.Count > 0)
             {
                 var count = Items.Count;
                 Items[Index].IsActive = false;
@@ -76,8 +76,9 @@ public abstract class ListSelector<TType,TWrapper>:MonoBehaviour where TType:Lis
             Items.Add(scrpt);
         }
 
-        Items[0].IsActive = true;
-        SelectedItem = Items[0].WrappedItem;
+        if (Items.Count > 0)
+            Items[0].IsActive = true;
+        SelectedItem = Items.Count > 0 ? Items[0].WrappedItem : default;
         Index = 0;
     }
 }
