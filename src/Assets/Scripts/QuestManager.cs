@@ -91,7 +91,6 @@
               if (!quest.Tasks.Any())
                   continue;
               var allTasksByPhase = quest.Tasks.GroupBy(x => x.Phase);
-              int maxPhase = allTasksByPhase.Max(x => x.Key);
               var phases = allTasksByPhase.OrderBy(x => x.Key).ToList();
               var finishNextTask = false;
               var finishedAnyTask = false;

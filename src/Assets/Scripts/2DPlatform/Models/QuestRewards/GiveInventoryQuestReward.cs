@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class GiveInventoryQuestReward : QuestReward
+public class GiveInventoryQuestReward : QuestReward
 {
     public ItemScript Item;
     public int Count;
