@@ -250,14 +250,14 @@ public static class World
     }
 
     // A list's hidden canvas, its presenter and its row prefab.
-    static GameObject Lists<TType, TWrapper>(ListSelector<TType, TWrapper> list, string name) where TType : ListSelectorItem<TWrapper>, new()
+    static GameObject Lists<TListItem, TWrapped>(ListSelector<TListItem, TWrapped> list, string name) where TListItem : ListSelectorItem<TWrapped>, new()
     {
         list.PlayerController = player;
         list.ComponentCanvas = new GameObject(name + "Canvas").AddComponent<Canvas>();
         list.ComponentCanvas.gameObject.SetActive(false);
         list.ListPresenter = new GameObject("List", list.ComponentCanvas.transform);
         list.Prefab = Engine.Prefab(name + "Row");
-        var row = list.Prefab.AddComponent<TType>();
+        var row = list.Prefab.AddComponent<TListItem>();
         row.TextContent = Part<Text>("Label", list.Prefab);
         row.Content = Part<Image>("Highlight", list.Prefab);
         row.Content.sprite = new Sprite("highlight");

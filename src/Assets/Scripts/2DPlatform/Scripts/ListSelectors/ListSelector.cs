@@ -3,18 +3,18 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public abstract class ListSelector<TType,TWrapper>:MonoBehaviour where TType:ListSelectorItem<TWrapper>
+public abstract class ListSelector<TListItem,TWrapped>:MonoBehaviour where TListItem:ListSelectorItem<TWrapped>
 {
     public GameObject Prefab;
 
-    public List<TType> Items;
+    public List<TListItem> Items;
 
     public int Index = 0;
 
 
     public GameObject ListPresenter;
 
-    public TWrapper SelectedItem;
+    public TWrapped SelectedItem;
 
     public bool IsActive;
 
@@ -60,20 +60,20 @@ public abstract class ListSelector<TType,TWrapper>:MonoBehaviour where TType:Lis
         }
     }
 
-    protected void Repopulate(List<TWrapper> newList)
+    protected void Repopulate(List<TWrapped> newList)
     {
-        foreach(Transform qst in this.ListPresenter.transform)
+        foreach(Transform child in this.ListPresenter.transform)
         {
-            Destroy(qst.gameObject);
+            Destroy(child.gameObject);
         }
 
-        Items = new List<TType>();
+        Items = new List<TListItem>();
         foreach(var item in newList)
         {
             var obj = Instantiate(this.Prefab, ListPresenter.transform);
-            var scrpt = obj.GetComponent<TType>();
-            scrpt.WrappedItem = item;
-            Items.Add(scrpt);
+            var listItem = obj.GetComponent<TListItem>();
+            listItem.WrappedItem = item;
+            Items.Add(listItem);
         }
 
         if (Items.Count > 0)
