@@ -92,15 +92,15 @@
                   continue;
               var allTasksByPhase = quest.Tasks.GroupBy(x => x.Phase);
               var phases = allTasksByPhase.OrderBy(x => x.Key).ToList();
-              var finishNextTask = false;
-              var finishedAnyTask = false;
+              var previousPhaseCompleted = false;
+              var anyPhaseCompleted = false;
               int newPhaseStarted = 0;
               for (int i = 0; i < phases.Count; i++) {
                   var phase = phases[i];
                   var phaseIsCompleted = true;
 
                   foreach (var task in phase) {
-                      if (finishNextTask && task.Status == QuestStatus.NotVisible) {
+                      if (previousPhaseCompleted && task.Status == QuestStatus.NotVisible) {
                           task.Status = QuestStatus.Started;
                       }
                       task.UpdateStatus(gameEvent.Action, gameEvent.Parameter);
@@ -108,21 +108,21 @@
                   }
 
                   var phaseNumber = phase.Key;
-                  finishNextTask = false;
+                  previousPhaseCompleted = false;
                   if (phaseIsCompleted){
-                      finishedAnyTask = true;
+                      anyPhaseCompleted = true;
                       quest.ActivePhase = phaseNumber + 1;
-                      finishNextTask = true;
+                      previousPhaseCompleted = true;
                       newPhaseStarted = phaseNumber + 1;
                   }
               }
 
-              if (finishedAnyTask)
+              if (anyPhaseCompleted)
               {
                   QuestUpdatedEvent.Invoke(new QuestUpdatedEvent { Code = quest.Code, Phase = newPhaseStarted });
               }
               
-              if (finishNextTask)
+              if (previousPhaseCompleted)
               {
                   quest.Status = QuestStatus.Completed;
               }

@@ -8,7 +8,7 @@ public class CollectItems: QuestTask
     public int Count;
     public override string GetTask() => string.Format("Collect {0} of {1}", this.Count, this.RequiredItem.Name);
 
-    public override void UpdateStatus(string action, string pass)
+    public override void UpdateStatus(string action, string parameter)
     {
         if(this.Status == QuestStatus.Started)
         {

@@ -8,5 +8,5 @@ public abstract class QuestTask : MonoBehaviour
     public string Name;
     public abstract string GetTask();
 
-    public abstract void UpdateStatus(string action, string pass);
+    public abstract void UpdateStatus(string action, string parameter);
 }

@@ -7,9 +7,9 @@ public class TalkWithSomeone : QuestTask
 
     public override string GetTask() => "Talk to "+this.NpcName;
 
-    public override void UpdateStatus(string action, string pass)
+    public override void UpdateStatus(string action, string parameter)
     {
-        if(this.Status == QuestStatus.Started && pass == this.NpcId)
+        if(this.Status == QuestStatus.Started && parameter == this.NpcId)
         {
             this.Status = QuestStatus.Completed;
         }
