@@ -1,4 +1,4 @@
-// The rules under the jobs: quest phases and inventory counts.
+// The rules that the gameplay rests on: quest phases and inventory counts.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// One short test a job, played on the world that the start builds, through frames of keys and what the screen shows.
+// One short test for each thing the player does, played on the world that the start builds, through frames of keys and what the screen shows.
 using System;
 using System.IO;
 using System.Linq;
@@ -7,12 +7,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameplayTests
 {
     // What the scripts throw, as the console shows it.
     readonly StringWriter errors = new StringWriter();
 
-    public JobTests()
+    public GameplayTests()
     {
         Console.SetError(errors);
         World.Build();
